@@ -1,0 +1,33 @@
+using UnityEngine;
+
+
+public class Powerup : MonoBehaviour
+{
+    public GameObject pickupEffect;
+    void Start()
+    {
+        
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            Pickup();
+        }
+        if (other.CompareTag("Parede"))
+        {
+            Destroy(this.gameObject);
+        }
+    }
+    private void Pickup()
+    {
+       GameObject a = Instantiate(pickupEffect, transform.position, Quaternion.identity);
+        Destroy(a, 4f);
+        Player.AddShield();
+        Destroy(this.gameObject);
+        
+    }
+
+   
+}
