@@ -20,8 +20,8 @@ public static class Scenes
     static GameObject Make(string name, float y = 0, GameObject parent = null, bool active = true, bool prefab = false)
     {
         var obj = new GameObject(name);
-        obj.transform.position = new Vector3(0, y);
         obj.transform.parent = parent?.transform;
+        obj.transform.position = new Vector3(0, y);
         obj.SetActive(active);
         if (prefab)
         {

@@ -106,7 +106,8 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Transform parent;
-        public Vector3 position;
+        public Vector3 localPosition;
+        public Vector3 position { get => parent == null ? localPosition : parent.position + localPosition; set => localPosition = parent == null ? value : value - parent.position; }
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Quaternion rotation;
         public Vector3 up => new Vector3(-MathF.Sin(rotation.angle), MathF.Cos(rotation.angle));
@@ -144,13 +145,10 @@ namespace UnityEngine
 
     public record struct Vector3(float x, float y, float z = 0)
     {
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
     }
 
     public record struct Quaternion(float angle)
