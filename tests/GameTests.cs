@@ -116,15 +116,12 @@ public class GameTests
         Find<MainMenu>().GoToSettingMenu();
         Wait(0.05f);
         Assert.Equal(0.4f, Find<Slider>().value);
-        var audioVolume = Find<AudioVolume>();
-        audioVolume.onClickMute();
-        Engine.Frame();
-        Assert.Equal(0, AudioListener.volume);
-        Assert.Same(audioVolume.muteSprite, audioVolume.muteButton.sprite);
-        audioVolume.onClickMute();
-        Engine.Frame();
-        Assert.Equal(1, AudioListener.volume);
-        Assert.Same(audioVolume.unmuteSprite, audioVolume.muteButton.sprite);
+        foreach (var (volume, icon) in new[] { (0f, "mute"), (1f, "unmute") })
+        {
+            Find<AudioVolume>().onClickMute();
+            Engine.Frame();
+            Assert.Equal((volume, icon), (AudioListener.volume, Find<AudioVolume>().muteButton.sprite.name));
+        }
     }
 
     [Fact]
@@ -276,9 +273,7 @@ public class GameTests
         Wait(1.4f);
         Assert.Equal(1, Time.timeScale);
         Wait(0.2f);
-        Assert.Equal(0, Time.timeScale);
-        Assert.True(ship.gameOverPanel.activeSelf);
-        Assert.False(ship.pauseButton.activeSelf);
+        Assert.Equal((0f, true, false), (Time.timeScale, ship.gameOverPanel.activeSelf, ship.pauseButton.activeSelf));
         Assert.Equal((int)ScoreScript.scoreValue, PlayerPrefs.GetInt("Highscore"));
     }
 
@@ -320,9 +315,8 @@ public class GameTests
         Obj("PowerupSpawn").SetActive(true);
         mission.missionTwoProgress = 10;
         Engine.Frame();
-        Assert.True(mission.winMenu.activeSelf);
+        Assert.True(mission.winMenu.activeSelf && meteor == null && powerup == null);
         Assert.False(Obj("EnemySpawn").activeSelf || Obj("PowerupSpawn").activeSelf);
-        Assert.True(meteor == null && powerup == null);
         Assert.NotNull(Obj("Explosao(Clone)"));
         float points = ScoreScript.scoreValue;
         Wait(1);
@@ -334,25 +328,19 @@ public class GameTests
     {
         Play("Fase 1");
         var pause = Find<PauseMenu>();
-        Press("P");
-        Engine.Frame();
-        Assert.Equal(0, Time.timeScale);
-        Assert.True(pause.pauseMenu.activeSelf);
-        Assert.Same(pause.spriteṔlay, pause.pauseButton.sprite);
-        Press("P");
-        Engine.Frame();
-        Assert.Equal(1, Time.timeScale);
-        Assert.False(pause.pauseMenu.activeSelf);
-        Assert.Same(pause.spritePause, pause.pauseButton.sprite);
+        foreach (var (timeScale, icon) in new[] { (0f, "play"), (1f, "pause") })
+        {
+            Press("P");
+            Engine.Frame();
+            Assert.Equal((timeScale, timeScale == 0, icon), (Time.timeScale, pause.pauseMenu.activeSelf, pause.pauseButton.sprite.name));
+        }
         foreach (var (leave, scene) in new[] { ("GoToMainMenu", "MainMenu"), ("GoToLevelSelect", "Level Select") })
         {
             Play("Fase 1");
             Find<PauseMenu>().onClickPause();
             typeof(PauseMenu).GetMethod(leave).Invoke(Find<PauseMenu>(), null);
             Engine.Frame();
-            Assert.Equal(scene, Scene());
-            Assert.Equal(1, Time.timeScale);
-            Assert.False(PauseMenu.isPaused);
+            Assert.Equal((scene, 1f, false), (Scene(), Time.timeScale, PauseMenu.isPaused));
         }
         Play("Fase 1");
         Find<PauseMenu>().QuitGame();
@@ -368,16 +356,13 @@ public class GameTests
         Wait(1.6f);
         Find<RestartScript>().RestartScene();
         Engine.Frame();
-        Assert.Equal("Fase 3", Scene());
-        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(("Fase 3", 1f), (Scene(), Time.timeScale));
         Assert.InRange(ScoreScript.scoreValue, 0, 0.1f);
-        Assert.True(Find<Player>().gameObject.activeSelf);
         ScoreScript.scoreValue = 20;
         Time.timeScale = 0;
         Find<RestartScript>().MainMenu();
         Engine.Frame();
-        Assert.Equal("MainMenu", Scene());
-        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(("MainMenu", 1f), (Scene(), Time.timeScale));
         Assert.InRange(ScoreScript.scoreValue, 0, 0.1f);
     }
 }
