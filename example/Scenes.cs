@@ -133,7 +133,7 @@ public static class Scenes
         var pause = Make("BotaoPausa", 6).AddComponent<PauseMenu>();
         pause.pauseButton = pause.gameObject.AddComponent<Image>();
         pause.spritePause = Art("pause");
-        pause.spriteṔlay = Art("play");
+        pause.spritePlay = Art("play");
         pause.pauseMenu = Make("MenuPausa");
         player.pauseButton = pause.gameObject;
         player.gameOverPanel = Make("GameOver", active: false);

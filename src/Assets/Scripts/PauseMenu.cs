@@ -7,7 +7,7 @@ public class PauseMenu : MonoBehaviour
     public GameObject pauseMenu;
     public static bool isPaused;
     public Sprite spritePause;
-    public Sprite spriteṔlay;
+    public Sprite spritePlay;
     public Image pauseButton;
     // Start is called before the first frame update
     void Start()
@@ -35,7 +35,7 @@ public class PauseMenu : MonoBehaviour
         }
         else
         {
-            pauseButton.sprite = spriteṔlay;
+            pauseButton.sprite = spritePlay;
         }
     }
 
