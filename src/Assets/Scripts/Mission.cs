@@ -8,8 +8,8 @@ public class Mission : MonoBehaviour
     public Text missionTwo;
     public int missionOneProgress;
     public int missionTwoProgress;
-    private int mOGoal;
-    private int mTGoal;
+    private int missionOneGoal;
+    private int missionTwoGoal;
     public int levelIndex;
     public GameObject winMenu;
     private int counter;
@@ -33,11 +33,11 @@ public class Mission : MonoBehaviour
     public void WinCheck()
     {
         int checkCounter = 0;
-        if (missionOneProgress >= mOGoal)
+        if (missionOneProgress >= missionOneGoal)
         {
             checkCounter++;
         }
-        if (missionTwoProgress >= mTGoal)
+        if (missionTwoProgress >= missionTwoGoal)
         {
             checkCounter++;
         }
@@ -64,64 +64,64 @@ public class Mission : MonoBehaviour
         {
             
             case 0:
-                mOGoal = 200;
-                mTGoal = 10;
+                missionOneGoal = 200;
+                missionTwoGoal = 10;
                 break;
             case 1:
-                mOGoal = 310;
-                mTGoal = 17;
+                missionOneGoal = 310;
+                missionTwoGoal = 17;
                 break;
             case 2:
-                mOGoal = 375;
-                mTGoal = 23;
+                missionOneGoal = 375;
+                missionTwoGoal = 23;
                 break;
             case 3:
-                mOGoal = 450;
-                mTGoal = 29;
+                missionOneGoal = 450;
+                missionTwoGoal = 29;
                 break;
             case 4:
-                mOGoal = 525;
-                mTGoal = 35;
+                missionOneGoal = 525;
+                missionTwoGoal = 35;
                 break;
             case 5:
-                mOGoal = 600;
-                mTGoal = 41;
+                missionOneGoal = 600;
+                missionTwoGoal = 41;
                 break;
             case 6:
-                mOGoal = 700;
-                mTGoal = 47;
+                missionOneGoal = 700;
+                missionTwoGoal = 47;
                 break;
         }
-        missionOne.text = "Consiga " + mOGoal + "\npontos";
-        missionTwo.text = "Destrua " + mTGoal + "\nmeteoros";
+        missionOne.text = "Consiga " + missionOneGoal + "\npontos";
+        missionTwo.text = "Destrua " + missionTwoGoal + "\nmeteoros";
     }
     public void MissionUpdate()
     {
-        bool mO = false;
-        bool mT = false;
+        bool missionOneDone = false;
+        bool missionTwoDone = false;
         
-        if (missionOneProgress >= mOGoal)
+        if (missionOneProgress >= missionOneGoal)
         {
             missionOne.text = "Consiga 0" + "\npontos";
             missionOne.color = new Color32(9, 73, 0, 255);
-            mO = true;
+            missionOneDone = true;
         }
-        if (missionTwoProgress >= mTGoal)
+        if (missionTwoProgress >= missionTwoGoal)
         {
             missionTwo.text = "Destrua 0" + "\nmeteoros";
             missionTwo.color= new Color32(9, 73, 0, 255);
-            mT = true;
+            missionTwoDone = true;
         }
-        if (!mO)
+        if (!missionOneDone)
         {
-            missionOne.text = "Consiga " + (mOGoal-missionOneProgress)+ "\npontos";
+            missionOne.text = "Consiga " + (missionOneGoal-missionOneProgress)+ "\npontos";
         }
-        if (!mT)
+        if (!missionTwoDone)
         {
-            missionTwo.text = "Destrua " + (mTGoal-missionTwoProgress) + "\nmeteoros";
+            missionTwo.text = "Destrua " + (missionTwoGoal-missionTwoProgress) + "\nmeteoros";
         }
 
-        if(mO && mT)
+        if(missionOneDone && missionTwoDone)
         {
             winState = true;
         }
