@@ -20,8 +20,8 @@ public class BulletScript : MonoBehaviour
                 {
                     FindObjectOfType<Mission>().missionTwoProgress ++;
                 }
-                GameObject a =Instantiate(partic, col.gameObject.transform.position, Quaternion.identity);
-                Destroy(a, 4f);
+                GameObject effect = Instantiate(partic, col.gameObject.transform.position, Quaternion.identity);
+                Destroy(effect, 4f);
             }
             Destroy(this.gameObject);
         }

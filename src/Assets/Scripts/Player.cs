@@ -62,8 +62,8 @@ public class Player : MonoBehaviour
             }
             else
             {
-                GameObject a =Instantiate(particDeath, transform.position, Quaternion.identity);
-                Destroy(a, 3f);
+                GameObject effect = Instantiate(particDeath, transform.position, Quaternion.identity);
+                Destroy(effect, 3f);
                 this.gameObject.SetActive(false);
                 platePos.SetActive(false);
                 Invoke("Death", 1.5f);

@@ -22,8 +22,8 @@ public class Powerup : MonoBehaviour
     }
     private void Pickup()
     {
-       GameObject a = Instantiate(pickupEffect, transform.position, Quaternion.identity);
-        Destroy(a, 4f);
+       GameObject effect = Instantiate(pickupEffect, transform.position, Quaternion.identity);
+        Destroy(effect, 4f);
         Player.AddShield();
         Destroy(this.gameObject);
         
